@@ -44,6 +44,7 @@ namespace 计算方法CS
             FileStream params_in = new FileStream("params.txt", FileMode.Open);
             StreamReader params_reader = new StreamReader(params_in);
 
+            params_reader.ReadLine();
             n = Convert.ToInt32(params_reader.ReadLine());
 
             decimal a = Convert.ToDecimal(params_reader.ReadLine());
@@ -99,7 +100,7 @@ namespace 计算方法CS
             FileStream ifm = new FileStream("params.txt", FileMode.Open);
             StreamReader ifd = new StreamReader(ifm);
             // First line picks the node scheme: "True" equally spaced, "False" Chebyshev, anything
-            // else an explicit list; only the first reader skips this line.
+            // else an explicit list; the equally spaced and Chebyshev readers skip this line.
             string varirty = ifd.ReadLine();
             ifd.Close();
             int params_count;

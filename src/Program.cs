@@ -36,6 +36,7 @@ namespace 计算方法CS
                 x[i] = Convert.ToDecimal(params_reader.ReadLine());
             }
             isEx = params_reader.ReadLine();
+            params_reader.Close();
             return params_count;
 
         }
@@ -53,9 +54,9 @@ namespace 计算方法CS
             decimal h = (b - a) / n;
             for (int k = 0; k <= n; k++)
             {
-                // Chebyshev nodes cos((2k+1)π/(2(n+1))) lie in (-1,1) regardless of a and b; for
-                // n=1 they are cos(π/4) and cos(3π/4), about ±0.7071.
-                X[k] = (decimal)Math.Cos((2 * k + 1) * Math.PI / (2 * (n + 1)));
+                // Chebyshev nodes cos((2k+1)π/(2(n+1))) mapped from (-1,1) onto (a,b); for n=1 on
+                // [0,1] they are 0.5 ± 0.5cos(π/4), about 0.5 ± 0.3536.
+                X[k] = (a + b) / 2 + (b - a) / 2 * (decimal)Math.Cos((2 * k + 1) * Math.PI / (2 * (n + 1)));
             }
 
             int params_count = Convert.ToInt32(params_reader.ReadLine());
@@ -65,6 +66,7 @@ namespace 计算方法CS
                 x[i] = Convert.ToDecimal(params_reader.ReadLine());
             }
             isEx = params_reader.ReadLine();
+            params_reader.Close();
             return params_count;
 
         }
@@ -88,6 +90,7 @@ namespace 计算方法CS
                 x[i] = Convert.ToDecimal(params_reader.ReadLine());
             }
             isEx = params_reader.ReadLine();
+            params_reader.Close();
             return params_count;
 
         }

@@ -66,10 +66,11 @@ namespace 计算方法CS.Tests
         [Fact]
         public void ChebyshevNodesWithRunge()
         {
-            // Nodes ±cos(π/4) whatever a and b are; 1/(1+x²) is 2/3 at both. Equally spaced
-            // nodes on [0,1] would give 0.75.
+            // Nodes 0.5 ± √2/4 on [0,1]; at their midpoint 0.5 the line through them gives the mean
+            // of 1/(1+x²) there. Nodes ±cos(π/4) that ignore a and b would give 2/3.
             var run = Run("False", "1", "0", "1", "1", "0.5", "False");
-            AssertRun(run, new[] { 0.5m }, new[] { 2.0 / 3 }, new[] { 0.8 });
+            double r = Math.Sqrt(2) / 4;
+            AssertRun(run, new[] { 0.5m }, new[] { (1 / (1 + (0.5 + r) * (0.5 + r)) + 1 / (1 + (0.5 - r) * (0.5 - r))) / 2 }, new[] { 0.8 });
         }
 
         [Fact]

@@ -5,7 +5,7 @@ namespace 计算方法CS
 {
     class Program
     {
-        static string isEx = null; // 添加一个静态字段保存数据文件的标志
+        static string isEx = null; // 静态字段，保存数据文件的标志
 
         //拉格朗日等距插值法从文件中读取数据
         static int ReadFromFile(out int n, out decimal[] X, out decimal[] x)

@@ -104,14 +104,14 @@ namespace 计算方法CS
             StreamReader ifd = new StreamReader(ifm);
             // First line picks the node scheme: "True" equally spaced, "False" Chebyshev, anything
             // else an explicit list; the equally spaced and Chebyshev readers skip this line.
-            string varirty = ifd.ReadLine();
+            string variety = ifd.ReadLine();
             ifd.Close();
             int params_count;
-            if (varirty == "True")
+            if (variety == "True")
             {
                 params_count = ReadFromFile(out n, out X, out x);
             }
-            else if (varirty == "False")
+            else if (variety == "False")
             {
                 params_count = ReadFromFileB(out n, out X, out x);
             }
